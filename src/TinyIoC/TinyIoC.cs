@@ -106,4 +106,25 @@ namespace TinyIoC
         }
     }
     #endregion
+
+    #region TinyIoCContainer
+    public sealed class TinyIoCContainer
+    {
+        private readonly SafeDictionary<Type, object> _RegisteredTypes = new SafeDictionary<Type, object>();
+
+        public static TinyIoCContainer Current { get; } = new TinyIoCContainer();
+
+        public void Register<RegisterType>(RegisterType instance) where RegisterType : class
+        {
+            _RegisteredTypes[typeof(RegisterType)] = instance;
+        }
+
+        public ResolveType Resolve<ResolveType>() where ResolveType : class
+        {
+            object instance;
+            _RegisteredTypes.TryGetValue(typeof(ResolveType), out instance);
+            return (ResolveType)instance;
+        }
+    }
+    #endregion
 }

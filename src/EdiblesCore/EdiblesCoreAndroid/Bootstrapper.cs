@@ -3,7 +3,7 @@ using System.Linq;
 using Android.Content;
 using Edibles.Core.Handlers;
 using Java.IO;
-using Color = Edibles.Core.Models.Color;
+using Edibles.Core.Models;
 using Java.Util;
 using Android.Graphics;
 

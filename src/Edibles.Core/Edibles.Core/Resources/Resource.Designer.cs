@@ -1,3 +1,4 @@
+[assembly: global::Android.Runtime.ResourceDesignerAttribute("Edibles.Core.Resource", IsApplication=true)]
 #pragma warning disable 1591
 
 namespace Edibles.Core

@@ -3,6 +3,7 @@ using Android.App;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
+using Edibles.Core.Models;
 using Edibles.Core.Views;
 using Object = Java.Lang.Object;
 

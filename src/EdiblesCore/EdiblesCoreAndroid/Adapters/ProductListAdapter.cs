@@ -56,7 +56,7 @@ namespace Edibles.Core.Adapters
         {
             view.FindViewById<TextView>(Resource.Id.row_productlist_name).Text = product.SubCategory.Name + "–" + product.name + " (" + product.quantity + ")";
 
-            string costPerDay = context.Resources.GetString(Resource.String.general_per_day, (product.quantity * (data.Settings.PriceType == PriceTypes.Cost ? product.cost : product.retail)).ToString("c"));
+            string costPerDay = context.Resources.GetString(Resource.String.general_per_day, (product.quantity * (data.Settings.PriceType == PriceTypes.IBO ? product.cost : product.retail)).ToString("c"));
             view.FindViewById<TextView>(Resource.Id.row_productlist_cost).Text = costPerDay;
         }
     }

@@ -1,6 +1,5 @@
 using Android.App;
 using Android.OS;
-using Android.Webkit;
 using System;
 using System.Threading.Tasks;
 using Android.Views;

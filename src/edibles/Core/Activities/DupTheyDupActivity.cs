@@ -4,7 +4,6 @@ using Android.App;
 using Android.Content;
 using Android.Runtime;
 using Android.Text;
-using Android.Text.Style;
 using Android.Views;
 using Android.Widget;
 

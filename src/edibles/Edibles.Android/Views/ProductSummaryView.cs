@@ -133,7 +133,7 @@ namespace Edibles.Core.Views
 
         void UpdatePrice()
         {
-            costPerDay.Text = Resources.GetString(Resource.String.general_per_use, (data.Settings.PriceType == PriceType.Cost ? product.cost : product.retail).ToString("c"));
+            costPerDay.Text = Resources.GetString(Resource.String.general_per_use, (data.Settings.PriceType == PriceTypes.IBO ? product.cost : product.retail).ToString("c"));
         }
     }
 }

@@ -66,7 +66,7 @@ namespace Edibles.Core.Views
             var cost = subCategory.Products.Sum((product) => product.cost * product.quantity);
             var retail = subCategory.Products.Sum((product) => product.retail * product.quantity);
             var pv = subCategory.Products.Sum((product) => product.pv * product.quantity);
-            var price = data.Settings.PriceType == PriceType.Cost ? cost : retail;
+            var price = data.Settings.PriceType == PriceTypes.IBO ? cost : retail;
             var costPerDayView = view.FindViewById<TextView>(Resource.Id.view_subcategory_price);
             var pvView = view.FindViewById<TextView>(Resource.Id.view_subcategory_pv);
 

@@ -7,7 +7,7 @@ namespace Edibles.Core.Views
 {
     public class VisualLeg : FrameLayout
     {
-        public VisualLeg(int length, Context context, IAttributeSet attrs) : base(context, attrs)
+        public VisualLeg(int length, Context context, IAttributeSet attrs = null) : base(context, attrs)
         {
             Initialize(length);
         }

@@ -1,0 +1,7 @@
+namespace Edibles.Core.Models
+{
+    public enum Countries
+    {
+        US, CA
+    }
+}

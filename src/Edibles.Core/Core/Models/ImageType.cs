@@ -1,0 +1,7 @@
+namespace Edibles.Core.Models
+{
+    public enum ImageType
+    {
+        Full, Nutrition, Thumb
+    }
+}
