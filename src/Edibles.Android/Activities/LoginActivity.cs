@@ -59,7 +59,7 @@ namespace Edibles.Core.Activities
                     selectedLanguage = "en";
                     break;
                 case 1:
-                    selectedLanguage = "es";
+                    selectedLanguage = selectedCountry == "CA" ? "fr" : "es";
                     break;
                 }
             };

@@ -40,6 +40,10 @@ namespace Edibles.Core.Views
                 UpdateValues();
             });
 
+            PubSub.PubSubExtensions.Subscribe<Product>(this, (product) => {
+                UpdateValues();
+            });
+
             UpdateValues();
 
             AddView(view);
@@ -48,7 +52,7 @@ namespace Edibles.Core.Views
         void UpdateValues()
         {
             dailyTotal.Text = Resources.GetString(Resource.String.general_per_day, data.DailyTotalCost().ToString("c"));
-            dailyTotalLabel.Text = data.Settings.PriceType == PriceType.Cost ? Resources.GetString(Resource.String.view_subheader_daily_total) : Resources.GetString(Resource.String.view_subheader_daily_suggested_retail);
+            dailyTotalLabel.Text = data.Settings.PriceType == PriceTypes.IBO ? Resources.GetString(Resource.String.view_subheader_daily_total) : Resources.GetString(Resource.String.view_subheader_daily_suggested_retail);
 
             var rounded = Math.Round(data.DailyTotalPV(), 2);
 
