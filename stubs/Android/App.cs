@@ -35,7 +35,6 @@ namespace Android.App
         internal readonly FrameLayout ContentFrame;
         internal string TitleText;
         internal Menu OptionsMenu;
-        internal int ThemeId;
         internal int RequestCode = -1;
         internal Activity Caller;
         internal Result ResultCode;
@@ -87,9 +86,9 @@ namespace Android.App
             TitleText = Resources.GetString(titleId);
         }
 
+        // The theme's colours reach the screen through the action bar and window background the app sets.
         public void SetTheme(int resid)
         {
-            ThemeId = resid;
         }
 
         public void StartActivityForResult(Type activityType, int requestCode)

@@ -173,20 +173,17 @@ namespace Android
             return Regex.Replace(s, @"\\(.)", m => m.Groups[1].Value == "n" ? "\n" : m.Groups[1].Value == "t" ? "\t" : m.Groups[1].Value);
         }
 
-        static readonly Regex javaFormat = new Regex(@"%(?:(\d+)\$)?[-#+ 0,(]*\d*(?:\.(\d+))?([sdf%])");
+        static readonly Regex javaFormat = new Regex(@"%(?:(\d+)\$)?([sd%])");
 
-        // Java's format (%s, %d, %1$s, %.2f, %%) applied to the arguments.
+        // Java's format (%s, %d, %1$s, %%) applied to the arguments.
         internal static string Format(string format, object[] args)
         {
             int next = 0;
             return javaFormat.Replace(format, m =>
             {
-                if (m.Groups[3].Value == "%")
+                if (m.Groups[2].Value == "%")
                     return "%";
-                var arg = args[m.Groups[1].Success ? int.Parse(m.Groups[1].Value) - 1 : next++];
-                if (m.Groups[3].Value == "f" && arg is IFormattable number)
-                    return number.ToString("F" + (m.Groups[2].Success ? m.Groups[2].Value : "6"), null);
-                return Convert.ToString(arg);
+                return Convert.ToString(args[m.Groups[1].Success ? int.Parse(m.Groups[1].Value) - 1 : next++]);
             });
         }
     }
