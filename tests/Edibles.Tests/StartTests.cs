@@ -23,7 +23,8 @@ namespace Edibles.Tests
         {
             using var phone = new Phone();
             var screens = phone.Run("select login_country 1", "select login_language 1", "type userID owner2", "type password pass2",
-                "type userID ", "type userID owner2", "tap btnLogin", "tap activities_start_settings", "wait 4");
+                "type userID ", "type userID owner2", "tap btnLogin", "tap activities_start_settings", "back",
+                "tap activities_start_edibles", "tap activities_edibles_food", "wait 4");
 
             Assert.Contains("Spinner login_language \"Français\"", screens[2]);
             Assert.Contains("Button btnLogin \"Sign In\"\n", screens[4] + "\n");
@@ -31,6 +32,7 @@ namespace Edibles.Tests
             Assert.Contains("Button activities_start_edibles", screens[7]);
             Assert.Contains("RadioButton activities_settings_ca \"Canada\" checked", screens[8]);
             Assert.Contains("RadioButton activities_settings_fr \"Français\" checked", screens[8]);
+            Assert.Contains("TextView view_productsummary_name#1 \"Frappé à l'avoine\"", screens[11]);
 
             Assert.Contains("Button activities_start_edibles", phone.Run()[0]);
         }

@@ -37,6 +37,7 @@ namespace Edibles.Core.Activities
 					this.data.Settings.Country = country;
 					this.data.Settings.LoginSuccessful = success;
 					this.data.Settings.Language = dataIntent.GetStringExtra ("loginLanguage");
+					this.Publish<Settings.LanguageChanged> ();
 					this.Publish<Settings> ();
 					this.ProcessIfLoginSuccessful ();
 				} else {
