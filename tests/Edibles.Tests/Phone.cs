@@ -2,8 +2,11 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -53,6 +56,7 @@ namespace Edibles.Tests
     {
         public readonly string Data = Path.Combine(Path.GetTempPath(), "edibles-test-" + Guid.NewGuid().ToString("N"));
         public int ExitCode { get; private set; }
+        public string Proxy = "http://127.0.0.1:5080";
 
         static readonly string root = FindRoot();
         static readonly string configuration = new DirectoryInfo(Path.TrimEndingDirectorySeparator(AppContext.BaseDirectory)).Parent.Name;
@@ -86,6 +90,7 @@ namespace Edibles.Tests
         public string[] Run(string options, string[] commands)
         {
             var start = Dotnet(Built("Device"), "--data \"" + Data + "\" " + options);
+            start.Environment["http_proxy"] = Proxy;
             start.RedirectStandardInput = start.RedirectStandardOutput = true;
             using var device = Process.Start(start);
             device.StandardInput.Write(string.Join("\n", commands) + "\nquit\n");
@@ -109,6 +114,50 @@ namespace Edibles.Tests
         public string[] RunSignedIn(params string[] commands)
         {
             return Run(SignIn.Concat(commands).ToArray()).Skip(SignIn.Length).ToArray();
+        }
+    }
+
+    // A failing service: answers every request, sign-in or video, with one fixed HTTP reply.
+    public sealed class FixedReply : IDisposable
+    {
+        readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        public readonly string Url;
+
+        public FixedReply(string status, string body)
+        {
+            listener.Start();
+            Url = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
+            var reply = Encoding.UTF8.GetBytes("HTTP/1.1 " + status + "\r\nContent-Length: " + Encoding.UTF8.GetByteCount(body) +
+                "\r\nConnection: close\r\n\r\n" + body);
+            Task.Run(() => Serve(reply));
+        }
+
+        void Serve(byte[] reply)
+        {
+            try
+            {
+                while (true)
+                {
+                    using var client = listener.AcceptTcpClient();
+                    using var stream = client.GetStream();
+                    var reader = new StreamReader(stream, Encoding.ASCII);
+                    int length = 0;
+                    for (string line; !string.IsNullOrEmpty(line = reader.ReadLine());)
+                        if (line.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase))
+                            length = int.Parse(line.Substring(15));
+                    reader.ReadBlock(new char[length], 0, length);
+                    stream.Write(reply);
+                }
+            }
+            catch (SocketException)
+            {
+                // stopped
+            }
+        }
+
+        public void Dispose()
+        {
+            listener.Stop();
         }
     }
 }

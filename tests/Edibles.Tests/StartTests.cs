@@ -53,6 +53,18 @@ namespace Edibles.Tests
         }
 
         [Fact]
+        public void UnreachableOrEmptySignInServiceShowsTheAlert()
+        {
+            using var phone = new Phone();
+            foreach (var status in new[] { "500 Internal Server Error", "200 OK" })
+            {
+                using var service = new FixedReply(status, "");
+                phone.Proxy = service.Url;
+                Assert.Contains("-- dialog \"Sign-In Error\"", phone.Run(Phone.SignIn)[3]);
+            }
+        }
+
+        [Fact]
         public void StartScreenOpensEachPart()
         {
             using var phone = new Phone();

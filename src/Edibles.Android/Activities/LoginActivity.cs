@@ -95,7 +95,12 @@ namespace Edibles.Core.Activities
 		    password.TextChanged += delegate {ValidateLoginBtn ();};
 
 		    login_Button.Click += delegate {
-				LoginResponse lr = Login(GetBaseLoginURL (selectedCountry), GetPostData(userID.Text, password.Text, selectedLanguage));
+				LoginResponse lr = null;
+				try {
+					lr = Login(GetBaseLoginURL (selectedCountry), GetPostData(userID.Text, password.Text, selectedLanguage));
+				} catch (WebException e) {
+					Console.Out.WriteLine("Error fetching data: {0}", e.Message);
+				}
 			    loginSuccessful = GetLoginResult (lr);
                 var resultIntent = new Intent();
 
@@ -188,8 +193,8 @@ namespace Edibles.Core.Activities
 
 			//Send content as byte data
 			byte[] buffer = new ASCIIEncoding().GetBytes(postData);
-			Stream stream = httpWebRequest.GetRequestStream();
-			stream.Write(buffer, 0, buffer.Length);
+			using (Stream stream = httpWebRequest.GetRequestStream())
+				stream.Write(buffer, 0, buffer.Length);
 
 			using (var response = httpWebRequest.GetResponse() as HttpWebResponse) {
 				if (response.StatusCode != HttpStatusCode.OK)
@@ -230,6 +235,9 @@ namespace Edibles.Core.Activities
 		{
 			bool result = false;
 			message = null;
+
+			if (loginResponse == null)
+				return result;
 
 			bool boolVal = Convert.ToBoolean(loginResponse.Result);
 			if (boolVal) 
