@@ -101,6 +101,19 @@ namespace Edibles.Tests
         }
 
         [Fact]
+        public void UnreachableOrBrokenVideoServiceShowsTheVideoError()
+        {
+            using var phone = new Phone();
+            phone.RunSignedIn("wait 4");
+            foreach (var (status, body) in new[] { ("500 Internal Server Error", ""), ("200 OK", "<html>"), ("200 OK", "{\"Videos\": []}") })
+            {
+                using var service = new FixedReply(status, body);
+                phone.Proxy = service.Url;
+                Assert.Contains("TextView dialog_error_title \"Video Error\"", phone.Run("tap activities_start_video")[1]);
+            }
+        }
+
+        [Fact]
         public void EmbeddedHostModeShowsItsThemeGoesHomeAndOpensTheDocument()
         {
             using var phone = new Phone();

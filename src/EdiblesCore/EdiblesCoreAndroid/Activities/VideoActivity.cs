@@ -41,7 +41,12 @@ namespace Edibles.Core.Activities
 
 
 			string brightcove_token = Resources.GetString (Resource.String.general_brightcove_token);
-			string video_URL = GetVideoURL (GetPlaylistID(), brightcove_token);
+			string video_URL = null;
+			try {
+				video_URL = GetVideoURL (GetPlaylistID(), brightcove_token);
+			} catch (Exception e) when (e is WebException || e is JsonException) {
+				Console.Out.WriteLine ("Error fetching data: {0}", e.Message);
+			}
 
 			if (video_URL != null) {
                 
@@ -99,7 +104,7 @@ namespace Edibles.Core.Activities
 					} else {
 						var result = JsonConvert.DeserializeObject<BrightCovePlayListResponse>(content);
 
-						if (result.Videos != null) {
+						if (result.Videos != null && result.Videos.Any ()) {
 							urlDisplay = result.Videos.First ().FLVURL;
 						} 
 					}
