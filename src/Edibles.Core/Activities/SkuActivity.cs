@@ -75,6 +75,12 @@ namespace Edibles.Core.Activities
 			if (!String.IsNullOrWhiteSpace (product.image.full)) {
 				bitmap = await Task.Run<Bitmap> (() => data.GetBitmapFromAssetPathAsync (product.BuildImagePath (ImageType.Full), ".png"));
 
+				if (image == null) { // the screen was left while the image loaded
+					bitmap?.Dispose ();
+					bitmap = null;
+					return;
+				}
+
 				if (bitmap == null)
 					image.SetImageResource (Resource.Drawable.image_missing_details);
 				else

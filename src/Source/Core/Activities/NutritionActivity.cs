@@ -47,6 +47,13 @@ namespace Edibles.Core.Activities
 			{
 				bitmap = await Task.Run(() => data.GetBitmapFromAssetPathAsync(product.BuildImagePath(ImageType.Nutrition), ".png"));
 
+				if (image == null) // the screen was left while the image loaded
+				{
+					bitmap?.Dispose();
+					bitmap = null;
+					return;
+				}
+
 				image.SetImageBitmap(bitmap);
 			}
 		}

@@ -96,6 +96,13 @@ namespace Edibles.Core.Views
                 bitmap = await Task.Run(async () => await data.GetBitmapFromAssetPathAsync(product.BuildImagePath(ImageType.Thumb), ".png"));
             }
 
+            if (image == null) //Disposed while the thumbnail loaded
+            {
+                bitmap?.Dispose();
+                bitmap = null;
+                return;
+            }
+
             if (bitmap == null)
                 image.SetImageResource(Resource.Drawable.image_missing_thumb);
             else
@@ -104,6 +111,9 @@ namespace Edibles.Core.Views
 
         public void Dispose()
         {
+            this.Unsubscribe<Product>();
+            this.Unsubscribe<Settings>();
+
             if (image != null)
             {
                 image.SetImageBitmap(null);
