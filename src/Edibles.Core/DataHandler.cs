@@ -276,7 +276,7 @@ namespace Edibles.Core.Handlers
                 var bitmap = new BitmapDrawable(image);
                 bitmap.Gravity = Android.Views.GravityFlags.ClipVertical | Android.Views.GravityFlags.FillHorizontal;
 
-                this.WindowBackground = new BitmapDrawable(image);
+                this.WindowBackground = bitmap;
             }
         }
         List<Product> DefaultProducts()

@@ -58,6 +58,7 @@ namespace Edibles.Core.Views
 
         public void Dispose()
         {
+            PubSub.PubSubExtensions.Unsubscribe<Product>(this);
             productViews.ForEach((obj) => obj.Dispose());
         }
 
