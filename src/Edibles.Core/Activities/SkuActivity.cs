@@ -75,9 +75,8 @@ namespace Edibles.Core.Activities
 			if (!String.IsNullOrWhiteSpace (product.image.full)) {
 				bitmap = await Task.Run<Bitmap> (() => data.GetBitmapFromAssetPathAsync (product.BuildImagePath (ImageType.Full), ".png"));
 
-				if (image == null) { // the screen was left while the image loaded
-					bitmap?.Dispose ();
-					bitmap = null;
+				if (image == null) { // the screen was left while the image loaded, so release it too
+					Dispose (true);
 					return;
 				}
 

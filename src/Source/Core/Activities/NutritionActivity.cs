@@ -47,10 +47,9 @@ namespace Edibles.Core.Activities
 			{
 				bitmap = await Task.Run(() => data.GetBitmapFromAssetPathAsync(product.BuildImagePath(ImageType.Nutrition), ".png"));
 
-				if (image == null) // the screen was left while the image loaded
+				if (image == null) // the screen was left while the image loaded, so release it too
 				{
-					bitmap?.Dispose();
-					bitmap = null;
+					Dispose(true);
 					return;
 				}
 

@@ -96,10 +96,9 @@ namespace Edibles.Core.Views
                 bitmap = await Task.Run(async () => await data.GetBitmapFromAssetPathAsync(product.BuildImagePath(ImageType.Thumb), ".png"));
             }
 
-            if (image == null) //Disposed while the thumbnail loaded
+            if (image == null) //Disposed while the thumbnail loaded, so release it too
             {
-                bitmap?.Dispose();
-                bitmap = null;
+                Dispose();
                 return;
             }
 
