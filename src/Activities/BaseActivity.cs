@@ -125,13 +125,13 @@ namespace Edibles.Core.Activities
 
 			new AlertDialog.Builder (this)
 				.SetView (view)
-				.SetPositiveButton ("Close", new EventHandler<DialogClickEventArgs> ((object x, DialogClickEventArgs args) => {
-				var builder = x as AlertDialog;
-				builder.Dismiss ();
+				.SetPositiveButton ("Close", (object x, DialogClickEventArgs args) => {
+				var dialog = x as AlertDialog;
+				dialog.Dismiss ();
 				if (closed != null) {
 					closed.Invoke ();
 				}
-			})).Show ();
+			}).Show ();
 		}
 
 		protected void ShowError (int titleId, int bodyId, Action closed = null, params Java.Lang.Object[] bodyArgs)
@@ -143,14 +143,14 @@ namespace Edibles.Core.Activities
 
 			new AlertDialog.Builder (this)
 				.SetView (view)
-				.SetPositiveButton ("Close", new EventHandler<DialogClickEventArgs> ((object x, DialogClickEventArgs args) => {
-				var builder = x as AlertDialog;
-				builder.Dismiss ();
+				.SetPositiveButton ("Close", (object x, DialogClickEventArgs args) => {
+				var dialog = x as AlertDialog;
+				dialog.Dismiss ();
 				if (closed != null) {
 					closed.Invoke ();
 				}
 				Finish ();
-			})).Show ();
+			}).Show ();
 		}
 
 		protected void UpdateTitle ()

@@ -105,7 +105,7 @@ namespace Edibles.Core.Activities
 
 				if (listContainer.ChildCount > 0) {
 					View sep = new View (this) {
-						LayoutParameters = new ViewGroup.MarginLayoutParams (-1, (int)Resources.DisplayMetrics.Density) {
+						LayoutParameters = new ViewGroup.MarginLayoutParams (ViewGroup.LayoutParams.MatchParent, (int)Resources.DisplayMetrics.Density) {
 							BottomMargin = (int)(12 * Resources.DisplayMetrics.Density),
 							TopMargin = (int)(12 * Resources.DisplayMetrics.Density)
 						}

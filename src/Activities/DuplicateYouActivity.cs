@@ -32,15 +32,15 @@ namespace Edibles.Core.Activities
 
 					new AlertDialog.Builder (this)
 						.SetView (view)
-						.SetPositiveButton ("Close", new EventHandler<DialogClickEventArgs> ((object x, DialogClickEventArgs args) => {
-						var builder = x as AlertDialog;
-						builder.Dismiss ();
+						.SetPositiveButton ("Close", (object x, DialogClickEventArgs args) => {
+						var dialog = x as AlertDialog;
+						dialog.Dismiss ();
 						data.Settings.HasShownPVDisclosure = true;
 						
 						this.Publish<Settings> ();
 						
 						NavigateNext ();
-					})).Show ();
+					}).Show ();
 				} else {
 					NavigateNext ();	
 				}

@@ -211,12 +211,11 @@ namespace Edibles.Core.Activities
 
 						System.Xml.XmlNode node = xmlDoc.SelectSingleNode("//LoginResponse");
 
-						using (System.Xml.XmlNodeReader reader1 = new System.Xml.XmlNodeReader(node))
+						using (System.Xml.XmlNodeReader nodeReader = new System.Xml.XmlNodeReader(node))
 						{	
 							XmlSerializer ser = new XmlSerializer(typeof(LoginResponse));
-							object obj = ser.Deserialize(reader1);
-							loginResponseObj = (LoginResponse)obj;
-							reader1.Close();
+							loginResponseObj = (LoginResponse)ser.Deserialize(nodeReader);
+							nodeReader.Close();
 						}
 					}
 
@@ -239,8 +238,7 @@ namespace Edibles.Core.Activities
 			if (loginResponse == null)
 				return result;
 
-			bool boolVal = Convert.ToBoolean(loginResponse.Result);
-			if (boolVal) 
+			if (Convert.ToBoolean(loginResponse.Result)) 
 			{
 				if (string.Equals(loginResponse.BusinessNatureType, "BusinessOwner", StringComparison.OrdinalIgnoreCase)) 
 				{

@@ -42,8 +42,8 @@ namespace Edibles.Core.Activities
 
 			FindViewById<TextView> (Resource.Id.activities_sku_name).Text = product.SubCategory.Name + "–" + product.name;
 			FindViewById<TextView> (Resource.Id.activities_sku_packaging).Text = product.packaging;
-			FindViewById<TextView> (Resource.Id.activities_sku_cost).Text = ((int)data.Settings.PriceType == (int)PriceTypes.IBO ? product.costTotal : product.retailTotal).ToString ("c") + ((int)data.Settings.PriceType == (int)PriceTypes.IBO ? " IBO Cost" : " Retail Cost");
-			FindViewById<TextView> (Resource.Id.activities_sku_useCost).Text = Resources.GetString (Resource.String.general_per_use, ((int)data.Settings.PriceType == (int)PriceTypes.IBO ? product.cost : product.retail).ToString ("c"));
+			FindViewById<TextView> (Resource.Id.activities_sku_cost).Text = (data.Settings.PriceType == PriceTypes.IBO ? product.costTotal : product.retailTotal).ToString ("c") + (data.Settings.PriceType == PriceTypes.IBO ? " IBO Cost" : " Retail Cost");
+			FindViewById<TextView> (Resource.Id.activities_sku_useCost).Text = Resources.GetString (Resource.String.general_per_use, (data.Settings.PriceType == PriceTypes.IBO ? product.cost : product.retail).ToString ("c"));
 
 			TextView pvbv = FindViewById<TextView> (Resource.Id.activities_sku_pvbv);
 			if (data.Settings.ShowPV) {
@@ -144,7 +144,7 @@ namespace Edibles.Core.Activities
 		{
 			minus.Visibility = product.quantity == 0 ? Android.Views.ViewStates.Invisible : Android.Views.ViewStates.Visible;
 			quantity.Text = product.quantity == 0 ? "" : product.quantity.ToString ();
-			pricePerDay.Text = product.quantity == 0 ? "" : (product.quantity * ((int)data.Settings.PriceType == (int)PriceTypes.IBO ? product.cost : product.retail)).ToString ("c");
+			pricePerDay.Text = product.quantity == 0 ? "" : (product.quantity * (data.Settings.PriceType == PriceTypes.IBO ? product.cost : product.retail)).ToString ("c");
 		}
 	}
 }

@@ -60,7 +60,7 @@ namespace Edibles.Core.Activities
 			if (this.data.Settings.LoginSuccessful) {
 				this.ProcessIfLoginSuccessful();
 			} else {
-				StartActivityForResult (typeof(LoginActivity), 2);
+				StartActivityForResult (typeof(LoginActivity), loginActivity);
 			}
 		}
 

@@ -59,9 +59,9 @@ namespace Edibles.Core.Activities
 			int rows = this.data.Themes.Count / themesPerRow + (this.data.Themes.Count % themesPerRow == 0 ? 0 : 1);
 			for (int i = 0; i < rows; i++) {
 				LinearLayout layoutRow = new LinearLayout (this);
-				layoutRow.WeightSum = 3f;
-				ViewGroup.MarginLayoutParams layototParams = new ViewGroup.MarginLayoutParams (LinearLayout.LayoutParams.MatchParent, LinearLayout.LayoutParams.WrapContent);
-				layoutRow.LayoutParameters = layototParams;
+				layoutRow.WeightSum = themesPerRow;
+				ViewGroup.MarginLayoutParams layoutParams = new ViewGroup.MarginLayoutParams (LinearLayout.LayoutParams.MatchParent, LinearLayout.LayoutParams.WrapContent);
+				layoutRow.LayoutParameters = layoutParams;
 				layoutRow.SetPadding (0, 0, 0, (int)(this.Resources.DisplayMetrics.Density * 12f));
 				IEnumerable<Theme> themes = this.data.Themes.Skip (i  * themesPerRow).Take (themesPerRow);
 				foreach (Theme theme in themes) {

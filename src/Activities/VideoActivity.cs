@@ -116,7 +116,7 @@ namespace Edibles.Core.Activities
 
 		private string GetPlaylistID()
 		{            
-			string playlistID = Resources.GetString (Resource.String.usen_brightcove_playlistID);;
+			string playlistID = Resources.GetString (Resource.String.usen_brightcove_playlistID);
 
 			if (data.Settings.Country == Countries.US) {
 				playlistID = Resources.GetString (Resource.String.usen_brightcove_playlistID);

@@ -288,7 +288,6 @@ namespace Edibles.Core.Handlers
 
             using (Stream stream = this.context.Assets.Open(file))
             {
-                List<Product> retVal;
                 JObject o = JObject.Parse(new StreamReader(stream, Encoding.UTF8).ReadToEnd());
                 List<Product> products = new List<Product>();
                 int load = 0;
@@ -324,7 +323,7 @@ namespace Edibles.Core.Handlers
                     }
                 }
 
-                return retVal = products;
+                return products;
             }
         }
         Settings DefaultSettings()

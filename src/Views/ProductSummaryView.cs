@@ -11,7 +11,6 @@ using Edibles.Core.Models;
 using Newtonsoft.Json;
 using PubSub;
 using TinyIoC;
-using Image = Android.Widget.ImageView;
 
 namespace Edibles.Core.Views
 {
@@ -19,11 +18,11 @@ namespace Edibles.Core.Views
     {
         Bitmap bitmap;
         TextView costPerDay;
-        Image image;
-        Image minus;
+        ImageView image;
+        ImageView minus;
         TextView name;
         TextView packaging;
-        Image plus;
+        ImageView plus;
         TextView quantity;
         readonly Product product;
         readonly DataHandler data;
@@ -46,11 +45,11 @@ namespace Edibles.Core.Views
         {
             var view = View.Inflate(Context, Resource.Layout.View_ProductSummary, null);
             costPerDay = view.FindViewById<TextView>(Resource.Id.view_productsummary_costPerDay);
-            image = view.FindViewById<Image>(Resource.Id.view_productsummary_image);
-            minus = view.FindViewById<Image>(Resource.Id.view_productsummary_minus);
+            image = view.FindViewById<ImageView>(Resource.Id.view_productsummary_image);
+            minus = view.FindViewById<ImageView>(Resource.Id.view_productsummary_minus);
             name = view.FindViewById<TextView>(Resource.Id.view_productsummary_name);
             packaging = view.FindViewById<TextView>(Resource.Id.view_productsummary_packaging);
-            plus = view.FindViewById<Image>(Resource.Id.view_productsummary_plus);
+            plus = view.FindViewById<ImageView>(Resource.Id.view_productsummary_plus);
             quantity = view.FindViewById<TextView>(Resource.Id.view_productsummary_quantity);
 
             name.Text = product.name;

@@ -31,12 +31,12 @@ namespace Edibles.Core.Views
             data = TinyIoCContainer.Current.Resolve<DataHandler>();
             this.theme = theme;
 
-            LayoutParameters = new LinearLayout.LayoutParams(0, -1) { Weight = 1 };
+            LayoutParameters = new LinearLayout.LayoutParams(0, LinearLayout.LayoutParams.MatchParent) { Weight = 1 };
 
             var view = View.Inflate(Context, Resource.Layout.View_Theme, null);
             isSelected = view.FindViewById<ImageView>(Resource.Id.view_theme_is_selected);
 
-            view.LayoutParameters = new FrameLayout.LayoutParams(-2, -2) { Gravity = GravityFlags.CenterHorizontal | GravityFlags.CenterVertical };
+            view.LayoutParameters = new FrameLayout.LayoutParams(FrameLayout.LayoutParams.WrapContent, FrameLayout.LayoutParams.WrapContent) { Gravity = GravityFlags.CenterHorizontal | GravityFlags.CenterVertical };
 
             view.Click += (se, ea) => data.ChangeTheme(this.theme);
 
