@@ -56,13 +56,13 @@ namespace Android.Graphics
     {
         public static Bitmap DecodeStream(Stream stream)
         {
-            var bytes = new MemoryStream();
-            stream.CopyTo(bytes);
+            var buffer = new MemoryStream();
+            stream.CopyTo(buffer);
             var path = (stream as FileStream)?.Name;
             var relative = path == null ? null : System.IO.Path.GetRelativePath(AppRes.AssetsDir, path);
             return new Bitmap
             {
-                Bytes = bytes.ToArray(),
+                Bytes = buffer.ToArray(),
                 AssetPath = relative == null || relative.StartsWith("..") ? null : relative.Replace('\\', '/')
             };
         }

@@ -89,24 +89,24 @@ namespace Android
                 if (ids != null)
                     return;
 
-                var attr = AppDomain.CurrentDomain.GetAssemblies()
+                var designerSource = AppDomain.CurrentDomain.GetAssemblies()
                     .Select(a => (Assembly: a, Attr: a.GetCustomAttribute<Runtime.ResourceDesignerAttribute>()))
                     .FirstOrDefault(x => x.Attr != null);
-                var designer = attr.Attr == null ? null : attr.Assembly.GetType(attr.Attr.FullName);
+                var designer = designerSource.Attr == null ? null : designerSource.Assembly.GetType(designerSource.Attr.FullName);
                 if (designer == null)
                     throw new InvalidOperationException("No assembly carries [ResourceDesigner] with the app's Resource class");
 
-                var i = new Dictionary<string, int>();
-                var n = new Dictionary<int, string>();
+                var newIds = new Dictionary<string, int>();
+                var newNames = new Dictionary<int, string>();
                 foreach (var kind in designer.GetNestedTypes())
                     foreach (var f in kind.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(int)))
                     {
                         var id = (int)f.GetValue(null);
-                        i[kind.Name + "/" + f.Name] = id;
-                        n[id] = f.Name;
+                        newIds[kind.Name + "/" + f.Name] = id;
+                        newNames[id] = f.Name;
                     }
-                names = n;
-                ids = i;
+                names = newNames;
+                ids = newIds;
             }
         }
 

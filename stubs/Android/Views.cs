@@ -372,10 +372,10 @@ namespace Android.Views
         static int Size(string value)
         {
             if (value == "match_parent" || value == "fill_parent")
-                return -1;
+                return ViewGroup.LayoutParams.MatchParent;
             var number = Regex.Match(value ?? "", @"^[\d.]+");
             if (!number.Success)
-                return -2;
+                return ViewGroup.LayoutParams.WrapContent;
             var size = float.Parse(number.Value, CultureInfo.InvariantCulture);
             return (int)(value.EndsWith("dp") || value.EndsWith("dip") ? size * Resources.Instance.DisplayMetrics.Density : size);
         }

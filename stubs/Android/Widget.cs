@@ -345,7 +345,7 @@ namespace Android.Widget
 
     public class Spinner : AdapterView
     {
-        static readonly List<Spinner> laidOut = new List<Spinner>();
+        static readonly List<Spinner> pendingLayout = new List<Spinner>();
         internal int Selected = -1;
 
         public Spinner(Context context, IAttributeSet attrs) : base(context, attrs)
@@ -357,17 +357,17 @@ namespace Android.Widget
         internal override void AdapterChanged()
         {
             Selected = Adapter != null && Adapter.Count > 0 ? 0 : -1;
-            if (!laidOut.Contains(this))
-                laidOut.Add(this);
+            if (!pendingLayout.Contains(this))
+                pendingLayout.Add(this);
         }
 
         // Run when the UI thread is idle, as Android's layout does: each spinner whose adapter was set reports its first item.
         internal static bool Layout()
         {
-            if (laidOut.Count == 0)
+            if (pendingLayout.Count == 0)
                 return false;
-            var spinners = laidOut.ToArray();
-            laidOut.Clear();
+            var spinners = pendingLayout.ToArray();
+            pendingLayout.Clear();
             foreach (var spinner in spinners.Where(s => s.Selected >= 0))
                 spinner.ItemSelected?.Invoke(spinner, new ItemSelectedEventArgs(spinner.Selected));
             return true;

@@ -38,7 +38,7 @@ namespace Device
         static int Main(string[] args)
         {
             // The phone's en-US: two decimals for "N" as on Android (ICU on Linux says three).
-            var culture = (CultureInfo)new CultureInfo("en-US").Clone();
+            var culture = new CultureInfo("en-US");
             culture.NumberFormat.NumberDecimalDigits = 2;
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = culture;
             CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = culture;
