@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Edibles.Tests
 {
-    // The rules behind jobs 7 to 12: DataHandler.BonusBracket and CalculateMonthly, worked out by hand.
+    // The calculator's rules: DataHandler.BonusBracket and CalculateMonthly, worked out by hand.
     public class CalculatorRulesTests
     {
         static DataHandler Handler(double dailyPV, double dailyBV, double cost = 1, double retail = 1, bool markup = false)

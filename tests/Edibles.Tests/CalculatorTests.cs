@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Edibles.Tests
 {
-    // Jobs 4 to 12 and 16, signed in as a US owner with the default settings (IBO prices, show PV, retail markup on).
+    // Product choice to summary, and persistence, signed in as a US owner with the default settings (IBO prices, show PV, retail markup on).
     // Oat Shake: $2.00 cost, $3.00 retail, 1 PV and 1.5 BV a use; Green Tea: $1.00, 0.5 PV.
     [Collection("phone")]
     public class CalculatorTests

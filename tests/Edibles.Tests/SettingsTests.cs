@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Edibles.Tests
 {
-    // Jobs 13 to 15 and 17: settings, themes, videos, embedded host mode.
+    // Settings, themes, videos, embedded host mode.
     [Collection("phone")]
     public class SettingsTests
     {

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Edibles.Tests
 {
-    // Jobs 1 to 3: start, sign in, start screen.
+    // Start, sign in, start screen.
     [Collection("phone")]
     public class StartTests
     {
